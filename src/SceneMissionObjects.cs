@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections.Generic;
+using LitJson;
+
+public class SceneMissionObjects : MonoBehaviour {
+	public static string Name = "SceneMissionObjects";
+	public List<GameObject> missionObjects = new List<GameObject>();
+	private Dictionary<int, GameObject> dic = new Dictionary<int, GameObject>();
+
+	/// <summary>
+	/// Takes ids joined by '_', each the child index given by SortGameObjects; int.Parse throws on
+	/// any non-number part, such as an empty part from a doubled '_'.
+	/// </summary>
+	public void SetMissionObjectVisiable(string str) {
+		// An empty string shows nothing.
+		if(str.Length == 0) {
+			return;
+		}
+			string[] temp = str.Split('_');
+			for(int j=0; j<temp.Length; j++) {
+				if(dic.ContainsKey(int.Parse(temp[j]))){
+					dic[int.Parse(temp[j])].SetActive(true);
+				}else{
+					Debug.LogError("场景不包含物体"+temp[j]);
+				}
+			}
+	}
+
+	[ContextMenu("整理")]
+	public void SortGameObjects() {
+		missionObjects.Clear();
+		dic.Clear();
+		gameObject.name = Name;
+		for(int i=0; i<this.transform.childCount; i++) {
+			Transform tt = this.transform.GetChild(i);
+			tt.gameObject.name = string.Format("missionObj_{0}",i);
+			if(tt.gameObject.activeSelf) {
+				tt.gameObject.SetActive(false);
+			}
+			missionObjects.Add(tt.gameObject);
+			dic.Add(i, tt.gameObject);
+		}
+		
+	}
+
+	
+}

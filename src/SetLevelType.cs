@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback that receives a LevelTarget value.
+/// </summary>
+public delegate void SetLevelType(LevelTarget target);

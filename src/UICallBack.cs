@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Callback taking the number as a string plus a needAction flag.
+/// </summary>
+public delegate void UICallBack(string num, bool needAction);
