@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameBase;
 using UnityEngine.UI;
 
 public class UIExit : BaseUI

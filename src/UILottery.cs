@@ -1,4 +1,3 @@
-using EasyMobile;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

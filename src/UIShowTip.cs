@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using GMGSDK;
 using Zombie3D;
 
 public class UIShowTip : BaseUI
