@@ -72,7 +72,7 @@ public abstract class BaseUI : MonoBehaviour
         ResourceConfigScript config = ((GameObject)Resources.Load("ResourceConfigScript")).GetComponent<ResourceConfigScript>();
         foreach (UnityEngine.UI.Button item in btns)
         {
-            if (item.gameObject.GetComponents<PlaySound>() != null)
+            if (item.gameObject.GetComponent<PlaySound>() == null)
             {
                 PlaySound tempp = item.gameObject.AddComponent<PlaySound>();
                 tempp.clip = config.btnAudio;
@@ -91,7 +91,7 @@ public abstract class BaseUI : MonoBehaviour
                 PlaySound[] clips = item.gameObject.GetComponents<PlaySound>();
                 foreach (PlaySound ss in clips)
                 {
-                    ResourceConfigScript config = ((GameObject)Resources.Load(string.Empty)).GetComponent<ResourceConfigScript>();
+                    ResourceConfigScript config = ((GameObject)Resources.Load("ResourceConfigScript")).GetComponent<ResourceConfigScript>();
                     if (ss.clip.name == config.btnAudio.name)
                     {
                         DestroyImmediate(ss);
