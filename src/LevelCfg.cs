@@ -1,0 +1,9 @@
+/// <summary>
+/// 关卡配置
+/// </summary>
+public class LevelCfg
+{
+    public int id;
+    public int sceneSuffix;
+    public int reward;
+}

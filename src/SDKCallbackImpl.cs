@@ -1,0 +1,6 @@
+/// <summary>
+/// SDK 回调
+/// </summary>
+public class SDKCallbackImpl : IGMGSDKCallback
+{
+}

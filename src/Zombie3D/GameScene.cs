@@ -1,0 +1,1 @@
+namespace Zombie3D { public class GameScene { } }
