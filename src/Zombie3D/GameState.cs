@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Zombie3D
 {
@@ -206,9 +205,9 @@ namespace Zombie3D
             int max = 0;
             for (int i = 0; i < levelCfgs.Count; i++)
             {
-                if (levelStates[i] != LevelState.Lock)
+                if (levelStates[i] != LevelState.Lock && levelCfgs[i].id > max)
                 {
-                    max = Mathf.Max(max, levelCfgs[i].id);
+                    max = levelCfgs[i].id;
                 }
             }
             return max;
