@@ -86,8 +86,13 @@ public class UILottery : BaseUI
         );
     }
 
-    public override void RefreshPage(params int[] param) {
+    // Started once: RefreshPage runs again after every free spin, and a second chain of
+    // DoLights would flip the lights twice per tick.
+    void Start() {
         base.StartCoroutine(DoLights());
+    }
+
+    public override void RefreshPage(params int[] param) {
         for (int i = 0; i < lotteryState.Length; i++) {
             lotteryState[i] = Singleton<TimeMgr>.Instance.GetLotteryState(i);
             freeBtn[i].SetActive(lotteryState[i] == 0);

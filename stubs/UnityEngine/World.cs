@@ -277,6 +277,10 @@ namespace UnityEngine
                 }
                 return true;
             }
+            if (type.IsArray && type.GetArrayRank() > 1)
+            {
+                return false; // Unity serializes no multidimensional array: the copy keeps its own
+            }
             if (type.IsArray)
             {
                 Array source = (Array)value;
