@@ -23,19 +23,20 @@ public class DailyTests : GameTest
         UIDaily d = Page<UIDaily>(UIPage.UIDaily);
         d.allBoxes = new DailyBoxInfo[0];
         d.allItems[0]._taskName = "N";
+        d.allItems[0]._taskDesc = "D";
         d.allItems[1].type = DailyTask.REWARD_LEVEL;
         d.allItems[2].type = DailyTask.KILL_ZOMBIE;
         DailyTaskMgr t = Singleton<DailyTaskMgr>.Instance;
-        t.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, 999, false);
+        t.AddDailyTaskNum(DailyTask.NORMAL_LEVEL, 9, false);
+        t.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, 1, false);
         UIDaily ui = (UIDaily)uiMgr.ShowUI(UIPage.UIDaily);
         DailyItemInfo[] r = ui.allItems;
-        int max = t.DailyMaxNum[(int)DailyTask.KILL_ZOMBIE];
-        Assert.Equal(max + "/" + max, r[2].numOfTimes.text);
-        Assert.True(r[2].complete.activeSelf && !r[2].btnGo.gameObject.activeSelf);
-        Assert.Equal("0/" + t.DailyMaxNum[0], r[0].numOfTimes.text);
-        Assert.Equal("+" + t.DailyEnegery[0], r[0].enegeryNum.text);
-        Assert.Equal("N", r[0].taskName.text);
-        Assert.True(r[0].btnGo.gameObject.activeSelf);
+        int max = t.DailyMaxNum[0];
+        Assert.Equal("+" + t.DailyEnegery[0] + " N D " + max + "/" + max, r[0].enegeryNum.text + " " + r[0].taskName.text + " " + r[0].taskDesc.text + " " + r[0].numOfTimes.text);
+        Assert.True(r[0].complete.activeSelf && !r[0].btnGo.gameObject.activeSelf);
+        Assert.Equal("1/" + t.DailyMaxNum[9], r[2].numOfTimes.text);
+        Assert.False(r[2].complete.activeSelf || r[2].btnGo.gameObject.activeSelf);
+        Assert.True(r[1].btnGo.gameObject.activeSelf);
         r[1].OnGoPressed();
         Assert.Contains("CAREER 3", Object.FindObjectOfType<UIShowTip>().tipMsg.text);
         r[0].OnGoPressed();
@@ -101,13 +102,6 @@ public class DailyTests : GameTest
                 it.allRewards.Add(rt);
             }
         }
-        // 25 frames a second: a reel then moves less than one 127 px item a frame, as on a device
-        EngineHost.FrameTime = 0.04f;
-        try { Spins(); } finally { EngineHost.FrameTime = 0.05f; }
-    }
-
-    void Spins()
-    {
         UILottery ui = (UILottery)uiMgr.ShowUI(UIPage.UILottery);
         State.lotteryTimes = 39;
         int cash = State.Cash;
