@@ -74,7 +74,7 @@ public class DailyTests : GameTest
         Assert.False(box.boxRed.gameObject.activeSelf);
         Assert.Equal(t.GetHasReadyBox(), dot.redPoint.activeSelf);
         Object.DestroyImmediate(dot.gameObject);
-        t.AddDailyTaskNum(DailyTask.LOTTERY, 1, true);
+        Assert.Null(t.RefreshDayMissionBtn);
     }
 
     [Fact]
