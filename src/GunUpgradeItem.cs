@@ -65,7 +65,7 @@ public class GunUpgradeItem : MonoBehaviour
     {
         if (wp.Exist != WeaponExistState.Owned)
         {
-            UINeedBuy needbuy = (UINeedBuy)UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{ 2 });
+            UINotEnough needbuy = (UINotEnough)UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{ 2 });
             needbuy.SetConfirmCallBack(delegate()
             {
                 // The sign of the price picks the currency: 500 charges 500 cash; -20 charges 20

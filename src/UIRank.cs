@@ -175,8 +175,8 @@ public class UIRank : BaseUI
             // Rows are filled from the end of selectedRank, i.e. highest score first, with rank
             // increasing by one per row.
             RankInfo rankInfo = selectedRank[selectedRank.Count - i - 1];
-            // Highlighting matches the name "Player", not the "MY RANKING" row added above.
-            allRankUI[i].Init(preRank, rankInfo.name, rankInfo.score, rankInfo.name == "Player");
+            // Highlights the player's own row, the "MY RANKING" entry added above.
+            allRankUI[i].Init(preRank, rankInfo.name, rankInfo.score, rankInfo.name == "MY RANKING");
             preRank++;
         }
     }
