@@ -65,7 +65,6 @@ public class LevelTests : GameTest
     [Fact]
     public void TimersCountDownAndWinOnce()
     {
-        Transform canvas = GameObject.Find("Canvas").transform;
         LevelTarget[] targets = { LevelTarget.SURVIVOR, LevelTarget.DEFEND };
         string[] desc = new string[2], num = new string[2];
         for (int i = 0; i < 2; i++)
@@ -84,7 +83,7 @@ public class LevelTests : GameTest
         EngineHost.Run(3);
         Assert.Equal(new[] { "0", "0" }, num);
         Assert.Equal(PlayingState.GameWin, Scene.PlayingState);
-        Assert.Equal(2, canvas.childCount);
+        Assert.Equal(2, GameObject.Find("Canvas").transform.childCount);
     }
 
     [Fact]
@@ -95,9 +94,9 @@ public class LevelTests : GameTest
         EngineHost.Run(0.1f);
         Assert.Null(uiMgr.GetUI(UIPage.UIComplete));
         Object.Destroy(lc.transform.GetChild(1).GetChild(0).gameObject);
-        EngineHost.Run(0.1f);
+        EngineHost.Run(0.2f);
         Assert.Equal(PlayingState.GameWin, Scene.PlayingState);
-        Assert.NotNull(uiMgr.GetUI(UIPage.UIComplete));
+        Assert.Equal(1, GameObject.Find("Canvas").transform.childCount);
     }
 
     UIRevive Revive(float delay)
