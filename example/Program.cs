@@ -46,7 +46,8 @@ public static class Program
         for (int frame = 0; frame < 1000 && UnityEngine.Object.FindObjectOfType<UICover>() == null; frame++)
         {
             EngineHost.Frame();
-            if (loading != null && loading.text != shown)
+            // The Start scene's text is gone after the frame that reaches 100 %, but that is what was shown.
+            if ((object)loading != null && loading.text != shown)
             {
                 shown = loading.text;
                 Console.WriteLine("Loading " + shown);

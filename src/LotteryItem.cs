@@ -57,7 +57,7 @@ public class LotteryItem : MonoBehaviour {
 
         // The top item wraps below the last one and moves to the list end, so list order always
         // matches top-to-bottom order.
-        while (allRewards[0].anchoredPosition.y > 254)
+        if (allRewards[0].anchoredPosition.y > 254)
         {
             allRewards[0].anchoredPosition = new Vector2(0, allRewards[allRewards.Count - 1].anchoredPosition.y - allRewards[0].sizeDelta.y);
             allRewards.Add(allRewards[0]);

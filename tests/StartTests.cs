@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -43,6 +44,39 @@ public class StartTests : GameTest
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.True(start);
         Assert.NotNull(GameObject.Find("main"));
+    }
+
+    [Fact]
+    public void MainSceneSetsUpOnceShowsTheCoverThenTheLevelPage()
+    {
+        Page<UICover>(UIPage.UICover);
+        Page<UILevel>(UIPage.UILevel);
+        new GameObject("SceneControl").AddComponent<SceneControl>();
+        Assert.IsType<SDKCallbackImpl>(GMGSDK.Callback);
+        Assert.True(File.Exists(Path.Combine(saveDir, "playerprefs.json")));
+        Assert.NotNull(uiMgr.GetUI(UIPage.UICover));
+        Assert.True(Singleton<DynamicData>.Instance.isInit);
+        Assert.NotNull(GameObject.Find("QualityManager").GetComponent<QualityManager>());
+        int ticks = 0;
+        Singleton<TimeMgr>.Instance.RegisterTimeTick(() => ticks++);
+        EngineHost.Run(2.1f);
+        Assert.Equal(2, ticks);
+
+        uiMgr.HideUI(UIPage.UICover);
+        new GameObject("SceneControl").AddComponent<SceneControl>();
+        Assert.NotNull(uiMgr.GetUI(UIPage.UILevel));
+        Assert.Null(uiMgr.GetUI(UIPage.UICover));
+    }
+
+    [Fact]
+    public void CoverStartOpensTheLevelPage()
+    {
+        Page<UILevel>(UIPage.UILevel);
+        Page<UICover>(UIPage.UICover);
+        UICover cover = (UICover)uiMgr.ShowUI(UIPage.UICover);
+        cover.OnClickStart();
+        Assert.Null(uiMgr.GetUI(UIPage.UICover));
+        Assert.NotNull(uiMgr.GetUI(UIPage.UILevel));
     }
 
     [Fact]

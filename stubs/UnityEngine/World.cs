@@ -458,7 +458,7 @@ namespace UnityEngine
     /// </summary>
     public static class EngineHost
     {
-        public static float FrameTime = 0.05f;
+        public static float FrameTime = 1f / 30f;
 
         public static void Frame()
         {
