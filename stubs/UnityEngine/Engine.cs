@@ -122,11 +122,6 @@ namespace UnityEngine
             return Prefs.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Prefs.Remove(key);
-        }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             string v = Get(key, 'i');
@@ -136,17 +131,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Prefs[key] = "i:" + value;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            string v = Get(key, 'f');
-            return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Prefs[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static string GetString(string key, string defaultValue = "")
@@ -238,11 +222,7 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class PropertyAttribute : Attribute
-    {
-    }
-
-    public sealed class HeaderAttribute : PropertyAttribute
+    public sealed class HeaderAttribute : Attribute
     {
         public readonly string header;
 
@@ -252,7 +232,8 @@ namespace UnityEngine
         }
     }
 
-    public sealed class SpaceAttribute : PropertyAttribute
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SpaceAttribute : Attribute
     {
         public readonly float height;
 

@@ -16,11 +16,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray())
@@ -35,7 +30,6 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        public Color color = Color.white;
     }
 
     public class Text : Graphic
@@ -92,31 +86,27 @@ namespace UnityEngine.EventSystems
         public Vector2 delta;
     }
 
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }
