@@ -10,11 +10,6 @@ public class SceneObjectTests
         EngineHost.Reset();
     }
 
-    private static T Add<T>(GameObject go) where T : Component
-    {
-        return go.AddComponent<T>();
-    }
-
     [Fact]
     public void SceneMissionObjectsSortsAndShowsById()
     {
@@ -23,7 +18,7 @@ public class SceneObjectTests
         {
             new GameObject("obj").transform.SetParent(root.transform);
         }
-        SceneMissionObjects mission = Add<SceneMissionObjects>(root);
+        SceneMissionObjects mission = root.AddComponent<SceneMissionObjects>();
         mission.SortGameObjects();
         Assert.Equal("SceneMissionObjects", root.name);
         Assert.Equal(new[] { "missionObj_0", "missionObj_1", "missionObj_2" }, mission.missionObjects.ConvertAll(g => g.name));
@@ -41,7 +36,7 @@ public class SceneObjectTests
     [Fact]
     public void SpinnerTurnsOneSegmentPerTenthOfASecond()
     {
-        SpinnerRotate spinner = Add<SpinnerRotate>(new GameObject("spinner"));
+        SpinnerRotate spinner = new GameObject("spinner").AddComponent<SpinnerRotate>();
         EngineHost.Frame();
         Assert.True(spinner.transform.localRotation == Quaternion.AngleAxis(30, Vector3.back));
         EngineHost.Frame();
@@ -61,7 +56,7 @@ public class SceneObjectTests
         shown.transform.SetParent(root.transform);
         hidden.transform.SetParent(root.transform);
         hidden.SetActive(false);
-        Add<ParticalDepth>(root).order = 7;
+        root.AddComponent<ParticalDepth>().order = 7;
         root.SetActive(true);
         Assert.Equal(7, shown.GetComponent<Renderer>().sortingOrder);
         Assert.Equal(0, hidden.GetComponent<Renderer>().sortingOrder);
@@ -71,11 +66,11 @@ public class SceneObjectTests
     public void TestRoleDrivesThePlayersAnimator()
     {
         GameObject player = new GameObject("player");
-        Animator animator = Add<Animator>(new GameObject("model"));
+        Animator animator = new GameObject("model").AddComponent<Animator>();
         animator.transform.SetParent(player.transform);
         GameObject go = new GameObject("role");
         go.SetActive(false);
-        TestRole role = Add<TestRole>(go);
+        TestRole role = go.AddComponent<TestRole>();
         role.player = player;
         go.SetActive(true);
 
@@ -93,7 +88,7 @@ public class SceneObjectTests
     [Fact]
     public void TestTurnsTheBoneAboutThePlayersRightEachLateUpdate()
     {
-        test turner = Add<test>(new GameObject("turner"));
+        test turner = new GameObject("turner").AddComponent<test>();
         turner.rotateIndex = 10;
         EngineHost.Frame();
 

@@ -184,27 +184,34 @@ namespace UnityEngine
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<(Component, Component)> pairs = new List<(Component, Component)>();
+            GameObject copy = null;
+            AwakenAfter(() =>
+            {
+                copy = CloneTree(original, null, map, pairs);
+                copy.name = original.name + "(Clone)";
+                foreach ((Component from, Component to) in pairs)
+                {
+                    CopyFields(from, to, from.GetType(), map);
+                }
+            });
+            return copy;
+        }
+
+        /// <summary>Runs a build, then Awake/OnEnable for what it added to live objects, as after a scene load.</summary>
+        private static void AwakenAfter(Action build)
+        {
             List<Behaviour> saved = deferred;
             deferred = new List<Behaviour>();
-            GameObject copy = CloneTree(original, null, map, pairs);
-            copy.name = original.name + "(Clone)";
-            foreach ((Component from, Component to) in pairs)
-            {
-                CopyFields(from, to, from.GetType(), map);
-            }
+            build();
             List<Behaviour> woken = deferred;
             deferred = saved;
-            if (copy.Live)
+            foreach (Behaviour b in woken)
             {
-                foreach (Behaviour b in woken)
+                if (b && b.gameObject.Live)
                 {
-                    if (b.gameObject.Live)
-                    {
-                        Awaken(b);
-                    }
+                    Awaken(b);
                 }
             }
-            return copy;
         }
 
         private static GameObject CloneTree(GameObject original, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
@@ -437,17 +444,7 @@ namespace UnityEngine
             activeScene = name;
             if (scenes.TryGetValue(name, out Action build))
             {
-                deferred = new List<Behaviour>();
-                build();
-                List<Behaviour> woken = deferred;
-                deferred = null;
-                foreach (Behaviour b in woken)
-                {
-                    if (b && b.gameObject.Live)
-                    {
-                        Awaken(b);
-                    }
-                }
+                AwakenAfter(build);
             }
         }
     }
