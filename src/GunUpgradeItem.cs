@@ -75,6 +75,8 @@ public class GunUpgradeItem : MonoBehaviour
                 {
                     wp.Exist = WeaponExistState.Owned;
                     mainPage.RefreshEquipGunInfo();
+                    DailyTaskMgr.Instance.AddDailyTaskNum(DailyTask.BUY_GUN, 1, true);
+                    GameApp.GetInstance().Save();
                 } 
                 else
                 {

@@ -7,6 +7,13 @@ public class SceneMissionObjects : MonoBehaviour {
 	public List<GameObject> missionObjects = new List<GameObject>();
 	private Dictionary<int, GameObject> dic = new Dictionary<int, GameObject>();
 
+	// dic is not saved with the scene: a played copy rebuilds it from missionObjects.
+	void Awake() {
+		for(int i=0; i<missionObjects.Count; i++) {
+			dic[i] = missionObjects[i];
+		}
+	}
+
 	/// <summary>
 	/// Takes ids joined by '_', each the child index given by SortGameObjects; int.Parse throws on
 	/// any non-number part, such as an empty part from a doubled '_'.

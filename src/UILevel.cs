@@ -63,6 +63,22 @@ public class UILevel : BaseUI
     }
 
     /// <summary>
+    /// 每日任务按钮
+    /// </summary>
+    public void OnDailyPressed()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPage.UIDaily);
+    }
+
+    /// <summary>
+    /// 抽奖按钮
+    /// </summary>
+    public void OnLotteryPressed()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPage.UILottery);
+    }
+
+    /// <summary>
     /// 上次悬赏任务（"rewardtimespan"）超过冷却时间，或从没开始过
     /// </summary>
     public bool GetIsRewardModeReady()

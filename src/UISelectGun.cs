@@ -16,16 +16,24 @@ public class UISelectGun : BaseUI
         RefreshEquipGunInfo();
     }
 
+    /// <summary>
+    /// Also each row's upgradeCallBack, so price and red dot follow an upgrade.
+    /// </summary>
     public void RefreshEquipGunInfo()
     {
         foreach (GunUpgradeItem item in GetComponentsInChildren<GunUpgradeItem>())
         {
+            item.upgradeCallBack = RefreshEquipGunInfo;
             item.SetCurWeapon(curWeapon, this);
         }
     }
 
+    /// <summary>
+    /// Its opener closed UILevel, so back shows it again.
+    /// </summary>
     public override void OnKeyBackPressed()
     {
         Singleton<UIMgr>.Instance.HideUI(page, true);
+        Singleton<UIMgr>.Instance.ShowUI(UIPage.UILevel, new int[] { Singleton<DynamicData>.Instance.playerEquiGunIndex, 0 });
     }
 }

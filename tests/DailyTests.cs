@@ -17,6 +17,12 @@ public class DailyTests : GameTest
         PlayerPrefs.SetString(key, DateTime.Now.AddSeconds(-s).Ticks.ToString());
     }
 
+    UILevel Level()
+    {
+        Page<UILevel>(UIPage.UILevel, 0);
+        return (UILevel)uiMgr.ShowUI(UIPage.UILevel);
+    }
+
     [Fact]
     public void DailyRowsAndGo()
     {
@@ -29,7 +35,8 @@ public class DailyTests : GameTest
         DailyTaskMgr t = Singleton<DailyTaskMgr>.Instance;
         t.AddDailyTaskNum(DailyTask.NORMAL_LEVEL, 9, false);
         t.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, 1, false);
-        UIDaily ui = (UIDaily)uiMgr.ShowUI(UIPage.UIDaily);
+        Level().OnDailyPressed();
+        UIDaily ui = (UIDaily)uiMgr.GetUI(UIPage.UIDaily);
         DailyItemInfo[] r = ui.allItems;
         int max = t.DailyMaxNum[0];
         Assert.Equal("+" + t.DailyEnegery[0] + " N D " + max + "/" + max, r[0].enegeryNum.text + " " + r[0].taskName.text + " " + r[0].taskDesc.text + " " + r[0].numOfTimes.text);
@@ -102,7 +109,8 @@ public class DailyTests : GameTest
                 it.allRewards.Add(rt);
             }
         }
-        UILottery ui = (UILottery)uiMgr.ShowUI(UIPage.UILottery);
+        Level().OnLotteryPressed();
+        UILottery ui = (UILottery)uiMgr.GetUI(UIPage.UILottery);
         State.lotteryTimes = 39;
         int cash = State.Cash;
         ui.OnLotteryItemPressed(0);

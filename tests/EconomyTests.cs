@@ -100,12 +100,12 @@ public class EconomyTests : GameTest
         Weapon w = GS.GetWeapons()[0];
         Assert.Equal("10/20 100 0", row.disPlayValue.text + " " + row.upgradePrice.text + " " + row.curSlider.value);
         Assert.True(row.redPoint.activeSelf);
+        GS.Alert_cash(-700);
         row.OnUpgradePressed();
-        Assert.Equal(new[] { 1, 900 }, new[] { w.DamageLevel, GS.Cash });
+        Assert.Equal(new[] { 1, 200 }, new[] { w.DamageLevel, GS.Cash });
         Assert.Equal("11/20 200 0.1", row.disPlayValue.text + " " + row.upgradePrice.text + " " + row.curSlider.value);
         Assert.Equal(1, DailyTaskMgr.Instance.GetDailyTaskNum(DailyTask.UPGRADE_GUN));
         Assert.True(Saved());
-        GS.Alert_cash(200 - GS.Cash);
         Assert.False(row.redPoint.activeSelf);
         GS.Alert_cash(1);
         Assert.True(row.redPoint.activeSelf);
@@ -120,6 +120,10 @@ public class EconomyTests : GameTest
         }
         Assert.Equal("20/20", row.disPlayValue.text);
         Assert.False(row.btnUpgrade.activeSelf);
+        Page<UILevel>(UIPage.UILevel, 0);
+        uiMgr.GetUI(UIPage.UISelectGun).OnKeyBackPressed();
+        Assert.Null(uiMgr.GetUI(UIPage.UISelectGun));
+        Assert.NotNull(uiMgr.GetUI(UIPage.UILevel));
     }
 
     [Theory]
@@ -139,9 +143,13 @@ public class EconomyTests : GameTest
         GS.Alert_diamond(40);
         row.OnUpgradePressed();
         Dialog.OnShopPressed();
+        Assert.True(row.btn.interactable);
+        NewWorld();
+        GameApp.GetInstance().InitConfigDataAndGameRecorder();
+        DailyTaskMgr.Instance.LoadDailyTaskRecorder();
         Assert.Equal(WeaponExistState.Owned, GS.GetWeapons()[gun].Exist);
         Assert.Equal(gun == 1 ? new[] { 0, 50 } : new[] { 2000, 0 }, new[] { GS.Cash, GS.Diamond });
-        Assert.True(row.btn.interactable);
+        Assert.Equal(1, DailyTaskMgr.Instance.GetDailyTaskNum(DailyTask.BUY_GUN));
     }
 
     [Fact]

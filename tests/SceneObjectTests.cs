@@ -31,6 +31,12 @@ public class SceneObjectTests
         mission.SetMissionObjectVisiable("");
         mission.SetMissionObjectVisiable("5");
         Assert.All(mission.missionObjects, g => Assert.False(g.activeSelf));
+
+        SceneMissionObjects played = Object.Instantiate(root).GetComponent<SceneMissionObjects>();
+        played.SetMissionObjectVisiable("1");
+        Assert.Equal(new[] { false, true, false }, played.missionObjects.ConvertAll(g => g.activeSelf));
+        Assert.Equal("missionObj_1", played.missionObjects[1].name);
+        Assert.NotSame(mission.missionObjects[1], played.missionObjects[1]);
     }
 
     [Fact]
