@@ -29,7 +29,8 @@ public class DayReward : MonoBehaviour
     void Awake()
     {
         button = transform.Find("Button").gameObject;
-        loginDayNum = SignManager.Instance.nAlreadyLoginDayNum;
+        // Once today's reward is gotten the count already points at tomorrow, so today is one back.
+        loginDayNum = SignManager.Instance.nAlreadyLoginDayNum - (SignManager.Instance.bIsLoginRewardGotten ? 1 : 0);
         // Skips the first three characters of the object name and reads the rest as a 1-based day,
         // so a name ending in "3" gives index 2; any other suffix throws.
         current = int.Parse(this.gameObject.name.Substring(3)) - 1;
@@ -130,8 +131,8 @@ public class DayReward : MonoBehaviour
         Imgbtn.sprite = btnArray[0];
         Imgbtn.gameObject.SetActive(false);
 
-        // Sets the flag and advances the count together, so the next day's slot becomes the
-        // claimable one.
+        // Sets the flag and advances the count together, so on the next day the next slot becomes
+        // the claimable one.
         SignManager.Instance.bIsLoginRewardGotten = true;
         SignManager.Instance.nAlreadyLoginDayNum += 1;
 

@@ -51,7 +51,7 @@ public class GunUpgradeItem : MonoBehaviour
         OnCashChanged();
     }
 
-    void Awake()
+    void OnEnable()
     {
         GameApp.GetInstance().GetGameState().RegisterCashNum(OnCashChanged);
     }

@@ -24,6 +24,8 @@ public class LotteryItem : MonoBehaviour {
     public UILottery ui;
     #region 私有变量
     protected bool isStart = false;
+    // 抽奖已开始、奖励尚未发放
+    protected bool isDrawing = false;
     // 机械音
     protected AudioSource spinAudio;
     // 旋转速度
@@ -99,6 +101,7 @@ public class LotteryItem : MonoBehaviour {
         }
 
         isStart = true;
+        isDrawing = true;
 
         // 播放机械声
         spinAudio = Singleton<SoundManager>.Instance.PlayEffect(spin, true);
@@ -106,7 +109,7 @@ public class LotteryItem : MonoBehaviour {
         // 更新抽奖任务的进度
         Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.LOTTERY, 1, true);
 
-        // Stays disabled until setUIEnable runs after the reel stops.
+        // Stays disabled until setUIEnable runs after the reel stops, or the reel is hidden.
         ui.SetBtnEnable(index, false);
 
         StartCoroutine(DoPause());
@@ -148,6 +151,7 @@ public class LotteryItem : MonoBehaviour {
     IEnumerator setUIEnable(LotteryItemInfo info)
     {
         yield return new WaitForSeconds(0.5f);
+        isDrawing = false;
         ui.SetBtnEnable(index, true);
         Singleton<SoundManager>.Instance.PlayEffect(reward);
 
@@ -201,6 +205,15 @@ public class LotteryItem : MonoBehaviour {
         {
             spinAudio.Stop();
             spinAudio = null;
+        }
+        // Hiding the reel stops its coroutines, so a draw still under way ends here: the buttons
+        // come back and the prize it stops on is granted.
+        if (isDrawing)
+        {
+            isDrawing = isStart = false;
+            moveSpeed = 0;
+            ui.SetBtnEnable(index, true);
+            ShowResult(allRewards.Find(r => r.name == string.Format("Item{0}", stopIndex)).GetComponent<LotteryItemInfo>());
         }
     }
 }

@@ -16,6 +16,7 @@ public class SideTipPanel : MonoBehaviour {
 	public void SetTipContent(Dialog _content) {
 		curDialog = _content;
 		gameObject.SetActive(true);
+		StopAllCoroutines();
 		StartCoroutine(SetInActive());
 	}
 	

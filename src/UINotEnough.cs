@@ -60,6 +60,12 @@ public class UINotEnough : BaseUI
 
     public void OnAdPressed()
     {
+        // In gun mode the first button is CANCEL and only closes the dialog.
+        if (tipType == TipType.BUYGUN)
+        {
+            OnClosePressed();
+            return;
+        }
         // The reward runs only from the video success callback; no failure handler is passed, so a
         // failed or skipped video grants nothing.
         GameApp.DoVideo(-6, delegate

@@ -167,7 +167,7 @@ public class UIRank : BaseUI
         else
         {
             // Rank numbers count from the highest score, so a list index i becomes rank Count - i.
-            int reverseIndex = allRankInfo.FindIndex(p => p.score == selectedRank[selectedRank.Count - 1].score);
+            int reverseIndex = allRankInfo.IndexOf(selectedRank[selectedRank.Count - 1]);
             preRank = allRankInfo.Count - reverseIndex;
         }
         for (int i = 0; i < allRankUI.Length; i++)

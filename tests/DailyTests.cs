@@ -133,10 +133,14 @@ public class DailyTests : GameTest
         ui.OnDiaPressed(1);
         Assert.Equal(40, State.lotteryTimes);
         State.Alert_diamond(1);
+        ui.allLotteryItems[1].probability = new int[] { -1, 99 };
         ui.OnDiaPressed(1);
         ui.OnAdPressed(2);
         Assert.Equal(0, State.Diamond);
         Assert.Equal(42, State.lotteryTimes);
+        cash = State.Cash;
+        ui.OnKeyBackPressed();
+        Assert.Equal(cash + 1, State.Cash);
     }
 
     [Fact]

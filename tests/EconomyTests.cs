@@ -82,6 +82,9 @@ public class EconomyTests : GameTest
             Assert.Equal(day + 1, SignManager.Instance.nAlreadyLoginDayNum);
             Assert.True(Saved());
             s.OnBackPressed();
+            s = (UISign)uiMgr.ShowUI(UIPage.UISign);
+            Assert.True(s.days[day - 1].imgToday.gameObject.activeSelf && s.days[day].DayNum.text != "RECEIVED");
+            s.OnBackPressed();
         }
     }
 
@@ -245,6 +248,9 @@ public class EconomyTests : GameTest
         Assert.Equal(13, GS.Diamond);
         Assert.True(Saved());
         Assert.Equal("1000 630 3", string.Join(" ", Tips.Select(x => x.num.text)));
+        Assert.Null(Dialog);
+        GMGSDK.VideoPlays = false;
+        ShowDialog(2).OnAdPressed();
         Assert.Null(Dialog);
     }
 

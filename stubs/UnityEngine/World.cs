@@ -160,6 +160,12 @@ namespace UnityEngine
                 return;
             }
             GameObject go = (GameObject)obj;
+            // As in Unity, every behaviour of the tree is disabled before any of it is destroyed.
+            foreach (Behaviour b in Subtree(go).SelectMany(g => g.components.OfType<Behaviour>()).Where(b => b.enableCalled).ToList())
+            {
+                b.enableCalled = false;
+                Call(b, "OnDisable");
+            }
             foreach (GameObject g in Subtree(go).Reverse())
             {
                 foreach (Component comp in g.components.ToArray())
