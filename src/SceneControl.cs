@@ -32,6 +32,6 @@ public class SceneControl : MonoBehaviour
         // UI instead.
         Singleton<DynamicData>.Instance.isInit = true;
 
-		GameObject newGo = new GameObject("QualityManager", typeof(QualityManager));
+		new GameObject("QualityManager", typeof(QualityManager));
     }
 }

@@ -39,9 +39,6 @@ public class UILottery : BaseUI
     /// </summary>
     protected int LotteryNum;
 
-    public UILottery() {
-    }
-
     public void OnLotteryItemPressed(int index) {
         // Runs before RefreshPage so the refreshed state swaps the free button for the diamond
         // one.
@@ -51,9 +48,8 @@ public class UILottery : BaseUI
         // The counter goes up before DoStart, so the item gets the new count. For example, 4
         // earlier spins pass 5.
         int nextTimes = state.lotteryTimes + 1;
-        int times = nextTimes;
         state.lotteryTimes = nextTimes;
-        item.DoStart(times, index);
+        item.DoStart(nextTimes, index);
         RefreshPage(new int[0]);
         GameApp.SendPageLog(false, UIPage.UILottery.ToString(), UIPage.UILottery.ToString() + "_btnFree", string.Empty);
     }
@@ -64,9 +60,8 @@ public class UILottery : BaseUI
             LotteryItem item = allLotteryItems[index];
             GameState state = GameApp.GetInstance().GetGameState();
             int nextTimes = state.lotteryTimes + 1;
-            int times = nextTimes;
             state.lotteryTimes = nextTimes;
-            item.DoStart(times, index);
+            item.DoStart(nextTimes, index);
             GameApp.SendPageLog(false, UIPage.UILottery.ToString(), UIPage.UILottery.ToString() + "_btnDiamond", string.Empty);
         }
     }
@@ -78,9 +73,8 @@ public class UILottery : BaseUI
             LotteryItem item = allLotteryItems[index];
             GameState state = GameApp.GetInstance().GetGameState();
             int nextTimes = state.lotteryTimes + 1;
-            int times = nextTimes;
             state.lotteryTimes = nextTimes;
-            item.DoStart(times, index);
+            item.DoStart(nextTimes, index);
             GameApp.SendPageLog(false, UIPage.UILottery.ToString(), UIPage.UILottery.ToString() + "_btnAD", string.Empty);
             },null
         );

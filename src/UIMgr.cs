@@ -27,7 +27,7 @@ public class UIMgr : Singleton<UIMgr>
     /// the first instance of a page is registered; later copies stay untracked.
     /// </summary>
     public BaseUI ShowUI(UIPage to, params int[] param) {
-        GameObject pre = UnityEngine.Object.Instantiate<GameObject>(uiPrefab[(int)to]) as GameObject;
+        GameObject pre = UnityEngine.Object.Instantiate<GameObject>(uiPrefab[(int)to]);
         pre.transform.parent = GameObject.Find("Canvas").transform;
         pre.transform.localPosition = new Vector3(0f, 0f, pre.transform.position.z);
         pre.transform.localScale = Vector3.one;
@@ -56,7 +56,7 @@ public class UIMgr : Singleton<UIMgr>
         bse.Init(cashNum, diaNum, gunName, gunName2);
 
         if (bse.page != UIPage.UIShowTip && !allUI.ContainsKey(bse.page)) {
-            allUI.Add(bse.page, (BaseUI)bse);
+            allUI.Add(bse.page, bse);
             allPage.Add(bse);
         }
     }

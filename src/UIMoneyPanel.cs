@@ -10,9 +10,6 @@ public class UIMoneyPanel : MonoBehaviour
 
     protected GameState gameState;
 
-    public UIMoneyPanel() {
-    }
-
     /// <summary>
     /// Shows the current values first, because the callbacks fire only on later changes.
     /// </summary>

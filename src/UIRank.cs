@@ -87,9 +87,8 @@ public class UIRank : BaseUI
             BinarySearch(min, max);
             return;
         }
-        int value = max;
+        min = max;
         max = preMax;
-        min = value;
         BinarySearch(min, max);
     }
 

@@ -37,7 +37,6 @@ public class UITeach : BaseUI
                 // stays clickable.
                 var rectTransform = GameObject.Find("gun1").GetComponent<RectTransform>();
                 var pivot = rectTransform.pivot;
-                var rect = rectTransform.rect;
                 var sizeDelta = rectTransform.sizeDelta;
                 var anchoredPosition3D = rectTransform.anchoredPosition3D;
                 // SetParent keeps the world position and rescales, so layout values are saved
@@ -53,7 +52,6 @@ public class UITeach : BaseUI
                 step03.SetActive(true);
                 var rectTransform2 = GameObject.Find("upgrade").GetComponent<RectTransform>();
                 var pivot2 = rectTransform2.pivot;
-                var rect2 = rectTransform2.rect;
                 var sizeDelta2 = rectTransform2.sizeDelta;
                 var anchoredPosition3D2 = rectTransform2.anchoredPosition3D;
                 rectTransform2.SetParent(step03.transform);
@@ -67,7 +65,6 @@ public class UITeach : BaseUI
                 step04.SetActive(true);
                 var rectTransform3 = GameObject.Find("btnStart").GetComponent<RectTransform>();
                 var pivot3 = rectTransform3.pivot;
-                var rect3 = rectTransform3.rect;
                 var sizeDelta3 = rectTransform3.sizeDelta;
                 var anchoredPosition3D3 = rectTransform3.anchoredPosition3D;
                 rectTransform3.SetParent(step04.transform);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): vectors, rotations, rectangles, colours, Mathf
+// Stand-in for the Unity engine (UnityEngine): vectors, rotations, colours, Mathf
 // and Random, with Unity's conventions (left-handed rotation, int Range max exclusive).
 using System;
 
@@ -229,22 +229,6 @@ namespace UnityEngine
         public override string ToString()
         {
             return "(" + x.ToString("F3") + ", " + y.ToString("F3") + ", " + z.ToString("F3") + ", " + w.ToString("F3") + ")";
-        }
-    }
-
-    public struct Rect
-    {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
