@@ -65,7 +65,7 @@ public class GunUpgradeItem : MonoBehaviour
     {
         if (wp.Exist != WeaponExistState.Owned)
         {
-            UINotEnough needbuy = (UINotEnough)UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{ 2 });
+            UINotEnough needbuy = (UINotEnough)UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{ (int)TipType.BUYGUN });
             needbuy.SetConfirmCallBack(delegate()
             {
                 // The sign of the price picks the currency: 500 charges 500 cash; -20 charges 20
@@ -90,7 +90,7 @@ public class GunUpgradeItem : MonoBehaviour
                     {
                         GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + type);
                     }
-                    UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{type > 0 ? 0 : 1});
+                    UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{type > 0 ? (int)TipType.CASH : (int)TipType.DIAMOND});
                 }
             });
             // Unowned weapons stop here and never reach an upgrade.
@@ -129,7 +129,7 @@ public class GunUpgradeItem : MonoBehaviour
             {
                 GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + price);
             }
-            UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{0});
+            UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{(int)TipType.CASH});
         }
         else
         {

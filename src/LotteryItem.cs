@@ -164,12 +164,12 @@ public class LotteryItem : MonoBehaviour {
         {
             case LotteryType.CASH:
                 Zombie3D.GameApp.GetInstance().GetGameState().Alert_cash(info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, 0});
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, (int)TipType.CASH});
                 Zombie3D.GameApp.GetInstance().Save();
                 break;
             case LotteryType.DIAMOND:
                 Zombie3D.GameApp.GetInstance().GetGameState().Alert_diamond(info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, 1});
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, (int)TipType.DIAMOND});
                 Zombie3D.GameApp.GetInstance().Save();
                 break;
             case LotteryType.GUN:

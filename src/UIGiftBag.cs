@@ -56,7 +56,7 @@ public class UIGiftBag : BaseUI
     public void OnclickBuy(int index)
     {
         // The charge id is offset by 10 from the pack index, so pack 0 charges as id 10.
-        GameApp.DoCharge(index + 10, true, index + 10, 29, result =>
+        GameApp.DoCharge(index + 10, true, index + 10, (int)UIPage.UIGiftBag, result =>
         {
             if (result)
             {
@@ -66,7 +66,7 @@ public class UIGiftBag : BaseUI
             }
             else
             {
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 0, 6 });
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 0, (int)TipType.BUY_FAIL });
             }
         });
     }

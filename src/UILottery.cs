@@ -69,7 +69,7 @@ public class UILottery : BaseUI
     public void OnAdPressed(int index) {
         // The spin runs only inside the callback passed to DoVideo, not when the button is
         // pressed.
-        GameApp.DoVideo(-7, delegate {
+        GameApp.DoVideo((int)VideoID.UILottery, delegate {
             LotteryItem item = allLotteryItems[index];
             GameState state = GameApp.GetInstance().GetGameState();
             int nextTimes = state.lotteryTimes + 1;

@@ -45,8 +45,7 @@ public class UIMgr : Singleton<UIMgr>
     }
 
     public void ShowUIGetReward(int cashNum = 0, int diaNum = 0, string gunName = "", string gunName2 = "") {
-        // Index 24 is fixed here, so the reward prefab must stay at that list position.
-        GameObject pre = UnityEngine.Object.Instantiate<GameObject>(uiPrefab[24]);
+        GameObject pre = UnityEngine.Object.Instantiate<GameObject>(uiPrefab[(int)UIPage.UIGetReward]);
         pre.transform.parent = GameObject.Find("Canvas").transform;
         pre.transform.localPosition = new Vector3(0f, 0f, pre.transform.position.z);
         pre.transform.localScale = Vector3.one;

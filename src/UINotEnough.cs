@@ -68,7 +68,7 @@ public class UINotEnough : BaseUI
         }
         // The reward runs only from the video success callback; no failure handler is passed, so a
         // failed or skipped video grants nothing.
-        GameApp.DoVideo(-6, delegate
+        GameApp.DoVideo((int)VideoID.UINOTENOUGH, delegate
         {
             Singleton<UIMgr>.Instance.HideUI(page, true);
 
@@ -90,15 +90,15 @@ public class UINotEnough : BaseUI
                 }
                 
                 GameApp.GetInstance().GetGameState().Alert_cash(addCashNum);
-                // The second value of the tip array selects the currency shown: 0 for cash here, 1
-                // for diamonds below.
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { addCashNum, 0 });
+                // The second value of the tip array selects the currency shown: cash here, diamonds
+                // below.
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { addCashNum, (int)TipType.CASH });
                 GameApp.GetInstance().Save();
             }
             else if (tipType == TipType.DIAMOND)
             {
                 GameApp.GetInstance().GetGameState().Alert_diamond(addDiaNum);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { addDiaNum, 1 });
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { addDiaNum, (int)TipType.DIAMOND });
                 GameApp.GetInstance().Save();
             }
             else if (tipType == TipType.BUYGUN)

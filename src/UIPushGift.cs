@@ -155,14 +155,14 @@ public class UIPushGift : BaseUI
     {
         Singleton<SoundManager>.Instance.PlayEffect(Singleton<ResourceConfigScript>.Instance.btnAudio);
 
-        GameApp.DoVideo(-11, delegate
+        GameApp.DoVideo((int)VideoID.UIPUSHGIFT, delegate
         {
             GameApp.GetInstance().GetGameState().Alert_diamond(6);
             GameApp.GetInstance().GetGameState().Alert_cash(7500);
             GameApp.GetInstance().Save();
-            // Two tips are shown: 1 marks diamonds, 0 marks cash.
-            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 6, 1 });
-            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 7500, 0 });
+            // Two tips are shown, one for the diamonds and one for the cash.
+            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 6, (int)TipType.DIAMOND });
+            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { 7500, (int)TipType.CASH });
             this.OnClosePressed();
         }, null);
     }
@@ -170,7 +170,7 @@ public class UIPushGift : BaseUI
     {
         Singleton<SoundManager>.Instance.PlayEffect(Singleton<ResourceConfigScript>.Instance.btnAudio);
         // Charge ids are offset by 10 from the gift index, so gift 0 uses id 10.
-        GameApp.DoCharge(index + 10, true, index + 10, 30, (bool result) =>
+        GameApp.DoCharge(index + 10, true, index + 10, (int)UIPage.UIPushGift, (bool result) =>
         {
             if (result == true)
             {
@@ -180,7 +180,7 @@ public class UIPushGift : BaseUI
             else
             {
                 // Shown only on a failed charge; the dialog stays open so the player can retry.
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { 0, 6 });
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { 0, (int)TipType.BUY_FAIL });
             }
         });
     }

@@ -64,7 +64,7 @@ public class UIRevive : BaseUI
         // Costs 3 diamonds; a false return means the balance was too low and nothing was spent.
         if (!GameApp.GetInstance().GetGameState().Alert_diamond(-3))
         {
-            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { 0, 3 });
+            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[2] { 0, (int)TipType.DIAMOND_NOT_ENOUGH });
             return;
         }
         GameApp.GetInstance().GetGameScene().DoRevive();
@@ -80,7 +80,7 @@ public class UIRevive : BaseUI
     {
         this.isStarted = false;
 
-        GameApp.DoVideo(-5, delegate
+        GameApp.DoVideo((int)VideoID.UIREVIVE, delegate
         {
             GameApp.GetInstance().GetGameScene().PlayingState = PlayingState.GamePlaying;
             GameApp.GetInstance().GetGameScene().DoRevive();

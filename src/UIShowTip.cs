@@ -23,29 +23,29 @@ public class UIShowTip : BaseUI
     {
         // param[0] is the amount or seconds and param[1] picks the mode, so at least two values
         // are required or indexing throws.
-        if (param[1] == 2)
+        if (param[1] == (int)TipType.BUYGUN)
         {
-            // Mode 2 only swaps the sprite and never activates the icon or amount.
+            // BUYGUN only swaps the sprite and never activates the icon or amount.
             icon.sprite = ResourceConfigScript.Instance.gunSprite[10];
         }
-        else if (param[1] == 3)
+        else if (param[1] == (int)TipType.DIAMOND_NOT_ENOUGH)
         {
             tip.SetActive(true);
         }
-        else if (param[1] == 4)
+        else if (param[1] == (int)TipType.VIDEO_CD)
         {
             videoCD.gameObject.SetActive(true);
             videoCD.text = "Please wait, " + param[0] + " seconds to watch again!";
         }
-        else if (param[1] == 5)
+        else if (param[1] == (int)TipType.VIDEO_MAX)
         {
             videoMax.gameObject.SetActive(true);
         }
-        else if (param[1] == 6)
+        else if (param[1] == (int)TipType.BUY_FAIL)
         {
             buyFail.gameObject.SetActive(true);
         }
-        else if (param[1] ==7)
+        else if (param[1] == (int)TipType.TIP_MSG)
         {
             tipMsg.gameObject.SetActive(true);
         }
@@ -54,9 +54,9 @@ public class UIShowTip : BaseUI
             num.gameObject.SetActive(true);
             icon.gameObject.SetActive(true);
             num.text = param[0].ToString();
-            // Reached for any mode not matched above, so values other than 0 show the diamond
+            // Reached for any mode not matched above, so values other than CASH show the diamond
             // icon.
-            icon.sprite = param[1] == 0 ?
+            icon.sprite = param[1] == (int)TipType.CASH ?
                 ResourceConfigScript.Instance.coinIcon : ResourceConfigScript.Instance.diamondIcon;
         }
 
@@ -66,7 +66,7 @@ public class UIShowTip : BaseUI
     }
 
     /// <summary>
-    /// Call before mode 7, which only shows this text.
+    /// Call before TIP_MSG, which only shows this text.
     /// </summary>
     public void InitTipMsg(string msg)
     {
