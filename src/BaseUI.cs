@@ -74,8 +74,8 @@ public abstract class BaseUI : MonoBehaviour
         {
             if (item.gameObject.GetComponent<PlaySound>() == null)
             {
-                PlaySound tempp = item.gameObject.AddComponent<PlaySound>();
-                tempp.clip = config.btnAudio;
+                PlaySound sound = item.gameObject.AddComponent<PlaySound>();
+                sound.clip = config.btnAudio;
             }
         }
     }
@@ -88,13 +88,13 @@ public abstract class BaseUI : MonoBehaviour
         {
             if (item.gameObject.GetComponent<PlaySound>() != null)
             {
-                PlaySound[] clips = item.gameObject.GetComponents<PlaySound>();
-                foreach (PlaySound ss in clips)
+                PlaySound[] sounds = item.gameObject.GetComponents<PlaySound>();
+                foreach (PlaySound sound in sounds)
                 {
                     ResourceConfigScript config = ((GameObject)Resources.Load("ResourceConfigScript")).GetComponent<ResourceConfigScript>();
-                    if (ss.clip.name == config.btnAudio.name)
+                    if (sound.clip.name == config.btnAudio.name)
                     {
-                        DestroyImmediate(ss);
+                        DestroyImmediate(sound);
                     }
                 }
             }

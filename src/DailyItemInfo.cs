@@ -138,8 +138,8 @@ public class DailyItemInfo : MonoBehaviour {
 				ui.ShowTip("Complete CAREER 3 to unlock BOUNTY TASK.");
 				return;
 			}
-			UILevel ss = (UILevel)Singleton<UIMgr>.Instance.GetUI(UIPage.UILevel);
-			if(!ss.GetIsRewardModeReady()){
+			UILevel uiLevel = (UILevel)Singleton<UIMgr>.Instance.GetUI(UIPage.UILevel);
+			if(!uiLevel.GetIsRewardModeReady()){
 				ui.ShowTip("No BOUNTY TASKS available,please wait a little later.");
 				return;
 			}

@@ -70,8 +70,8 @@ public class GunUpgradeItem : MonoBehaviour
             {
                 // The sign of the price picks the currency: 500 charges 500 cash; -20 charges 20
                 // diamonds. The && and || short-circuits mean only one currency is ever touched.
-                int type = wp.WConf.price;
-                if (type > 0 && GameApp.GetInstance().GetGameState().Alert_cash(-type) || type < 0 && GameApp.GetInstance().GetGameState().Alert_diamond(type))
+                int gunPrice = wp.WConf.price;
+                if (gunPrice > 0 && GameApp.GetInstance().GetGameState().Alert_cash(-gunPrice) || gunPrice < 0 && GameApp.GetInstance().GetGameState().Alert_diamond(gunPrice))
                 {
                     wp.Exist = WeaponExistState.Owned;
                     mainPage.RefreshEquipGunInfo();
@@ -82,15 +82,15 @@ public class GunUpgradeItem : MonoBehaviour
                 {
                     // needGot is the shortfall: cash 300 at price 500 gives 200; diamonds 5 at
                     // price -20 gives 15.
-                    if (type > 0)
+                    if (gunPrice > 0)
                     {
-                        GameApp.GetInstance().GetGameState().needGot = type - GameApp.GetInstance().GetGameState().Cash;
+                        GameApp.GetInstance().GetGameState().needGot = gunPrice - GameApp.GetInstance().GetGameState().Cash;
                     }
                     else
                     {
-                        GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + type);
+                        GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + gunPrice);
                     }
-                    UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{type > 0 ? (int)TipType.CASH : (int)TipType.DIAMOND});
+                    UIMgr.Instance.ShowUI(UIPage.UINeedBuy, new int[]{gunPrice > 0 ? (int)TipType.CASH : (int)TipType.DIAMOND});
                 }
             });
             // Unowned weapons stop here and never reach an upgrade.

@@ -72,8 +72,8 @@ public class ModeSelect : MonoBehaviour {
     {
         // The key is the mode name, and 1 means newly unlocked. It is cleared at once, so the
         // badge and popup appear only once.
-        bool isMaxLevel = PlayerPrefs.GetInt(mode.ToString(), 0) == 1;
-        if(isMaxLevel)
+        bool isNew = PlayerPrefs.GetInt(mode.ToString(), 0) == 1;
+        if(isNew)
         {
             // 增加解锁弹窗
             ui.ShowModelUnlock((int)mode);

@@ -10,8 +10,8 @@ public class ModeUnlockLogic : MonoBehaviour {
     private void Awake()
     {
         // Uses the same one-shot key as ModeSelect, so whichever reads it first clears it.
-        bool isMaxLevel = PlayerPrefs.GetInt(mode.ToString(), 0) == 1;
-        if (isMaxLevel)
+        bool isNew = PlayerPrefs.GetInt(mode.ToString(), 0) == 1;
+        if (isNew)
         {
             imageNew.SetActive(true);
             PlayerPrefs.SetInt(mode.ToString(), 0);

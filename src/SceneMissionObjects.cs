@@ -23,12 +23,12 @@ public class SceneMissionObjects : MonoBehaviour {
 		if(str.Length == 0) {
 			return;
 		}
-			string[] temp = str.Split('_');
-			for(int j=0; j<temp.Length; j++) {
-				if(dic.ContainsKey(int.Parse(temp[j]))){
-					dic[int.Parse(temp[j])].SetActive(true);
+			string[] ids = str.Split('_');
+			for(int j=0; j<ids.Length; j++) {
+				if(dic.ContainsKey(int.Parse(ids[j]))){
+					dic[int.Parse(ids[j])].SetActive(true);
 				}else{
-					Debug.LogError("场景不包含物体"+temp[j]);
+					Debug.LogError("场景不包含物体"+ids[j]);
 				}
 			}
 	}
@@ -39,13 +39,13 @@ public class SceneMissionObjects : MonoBehaviour {
 		dic.Clear();
 		gameObject.name = Name;
 		for(int i=0; i<this.transform.childCount; i++) {
-			Transform tt = this.transform.GetChild(i);
-			tt.gameObject.name = string.Format("missionObj_{0}",i);
-			if(tt.gameObject.activeSelf) {
-				tt.gameObject.SetActive(false);
+			Transform child = this.transform.GetChild(i);
+			child.gameObject.name = string.Format("missionObj_{0}",i);
+			if(child.gameObject.activeSelf) {
+				child.gameObject.SetActive(false);
 			}
-			missionObjects.Add(tt.gameObject);
-			dic.Add(i, tt.gameObject);
+			missionObjects.Add(child.gameObject);
+			dic.Add(i, child.gameObject);
 		}
 		
 	}

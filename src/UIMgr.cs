@@ -33,15 +33,15 @@ public class UIMgr : Singleton<UIMgr>
         pre.transform.localScale = Vector3.one;
         pre.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         pre.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
-        BaseUI bse = pre.GetComponent<BaseUI>();
-        bse.RefreshPage(param);
+        BaseUI ui = pre.GetComponent<BaseUI>();
+        ui.RefreshPage(param);
         // UIShowTip is never registered, so several tips can be open at once, and HideUI ignores
         // them.
-        if (bse.page != UIPage.UIShowTip && !allUI.ContainsKey(bse.page)) {
-            allUI.Add(bse.page, bse);
-            allPage.Add(bse);
+        if (ui.page != UIPage.UIShowTip && !allUI.ContainsKey(ui.page)) {
+            allUI.Add(ui.page, ui);
+            allPage.Add(ui);
         }
-        return bse;
+        return ui;
     }
 
     public void ShowUIGetReward(int cashNum = 0, int diaNum = 0, string gunName = "", string gunName2 = "") {
@@ -51,12 +51,12 @@ public class UIMgr : Singleton<UIMgr>
         pre.transform.localScale = Vector3.one;
         pre.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         pre.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
-        UIGetReward bse = pre.GetComponent<UIGetReward>();
-        bse.Init(cashNum, diaNum, gunName, gunName2);
+        UIGetReward ui = pre.GetComponent<UIGetReward>();
+        ui.Init(cashNum, diaNum, gunName, gunName2);
 
-        if (bse.page != UIPage.UIShowTip && !allUI.ContainsKey(bse.page)) {
-            allUI.Add(bse.page, bse);
-            allPage.Add(bse);
+        if (ui.page != UIPage.UIShowTip && !allUI.ContainsKey(ui.page)) {
+            allUI.Add(ui.page, ui);
+            allPage.Add(ui);
         }
     }
 

@@ -74,16 +74,16 @@ public class UINotEnough : BaseUI
 
             if (tipType == TipType.CASH)
             {
-                int temp = GameApp.GetInstance().GetGameState().GetCompleteLevelNum();
+                int completeLevelNum = GameApp.GetInstance().GetGameState().GetCompleteLevelNum();
                 // With no completed level there is no level config to scale from, so a flat 1000
                 // is used.
-                if(temp==0)
+                if(completeLevelNum==0)
                 {
                     addCashNum=1000;
                 }
                 else
                 {
-                    LevelCfg config = GameApp.GetInstance().GetGameState().GetLevelData(temp);
+                    LevelCfg config = GameApp.GetInstance().GetGameState().GetLevelData(completeLevelNum);
                     // Cash reward is the last completed level's reward scaled by 1.8 and
                     // truncated, e.g. reward 550 gives 990.
                     addCashNum = (int)(config.reward*1.8f);
